@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Reloads the active scene when the R key is released.
+/// </summary>
+public class RCCResetScene : MonoBehaviour {
+
+	void Update () {
+
+		if (Input.GetKeyUp (KeyCode.R))
+			SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
+
+	}
+
+}

@@ -290,9 +290,9 @@ using UnityStandardAssets.Vehicles.Aeroplane;
 			ftAd=false;
 			gameOverDg.SetActive (true);
 			Time.timeScale =0;
-			// Picks the fail reason shown: time still left means the task failed, otherwise time
-			// ran out.
-			if(!isTaskComplete && timer>0){
+			// Picks the fail reason shown: time still left, or no timer shown at all, means the
+			// task failed, otherwise time ran out.
+			if(!isTaskComplete && (timer>0 || !timePanel.activeSelf)){
 				gameOverReasonText.text = "Task Incomplete";
 			}
 			else{

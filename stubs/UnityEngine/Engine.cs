@@ -107,9 +107,8 @@ namespace UnityEngine
 
         public static void Leave(GameObject a, GameObject b)
         {
-            int n = contacts.RemoveAll(c => c.a.gameObject == a && c.b.gameObject == b || c.a.gameObject == b && c.b.gameObject == a);
-            if (n > 0 && Touching(a.GetComponent<Collider>(), b.GetComponent<Collider>()))
-                Meet(a.GetComponent<Collider>(), b.GetComponent<Collider>(), "OnTriggerExit");
+            Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
+            if (contacts.RemoveAll(c => c.a == ca && c.b == cb || c.a == cb && c.b == ca) > 0 && Touching(ca, cb)) Meet(ca, cb, "OnTriggerExit");
         }
 
         /// <summary>The lines printed since the last call, a line printed again shown once with its count.</summary>

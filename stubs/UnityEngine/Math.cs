@@ -21,8 +21,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     public struct Quaternion
@@ -94,8 +92,6 @@ namespace UnityEngine
 
         public static Color red => new Color(1, 0, 0);
         public static Color green => new Color(0, 1, 0);
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct RaycastHit { }

@@ -27,8 +27,6 @@ namespace UnityEngine
             if (clone.activeSelf) Engine.Activate(clone);
             return clone;
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -80,7 +78,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 

@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0) => Engine.destroys.Add((obj, Engine.time + t));
         public static void DestroyObject(Object obj) => Destroy(obj);
-        public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).keep = true;
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {

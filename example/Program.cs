@@ -179,7 +179,7 @@ public static class Game
 
         GameObject socialMediaDg = Obj("socialMedia", ui, false);
         GameObject fb = Btn("fb", socialMediaDg, () => menu.promotionLink("https://example.com/social"));
-        Btn("close", socialMediaDg, () => { socialMediaDg.SetActive(false); menu.menuButtons("back"); });
+        Btn("close", socialMediaDg, () => menu.menuButtons("back"));
 
         GameObject levelDg = Obj("levelSelection", ui, false);
         for (int i = 1; i <= 9; i++) { int level = i; Btn("level" + i, levelDg, () => menu.levelSelection(level)); }

@@ -161,7 +161,7 @@ public class MenuController : MonoBehaviour {
 	
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			// Escape first closes any open sub-dialog. Otherwise it toggles the quit dialog.
-			if(notEnoughCoins.activeSelf || levelSelectionDg.activeSelf || settingDg.activeSelf || vehicleSelectionDg.activeSelf){
+			if(notEnoughCoins.activeSelf || levelSelectionDg.activeSelf || settingDg.activeSelf || vehicleSelectionDg.activeSelf || socialMediaDg.activeSelf){
 				onBack();
 			}
 			
@@ -359,6 +359,7 @@ public class MenuController : MonoBehaviour {
 				g.SetActive(false);
 			}
 			settingDg.SetActive(false);
+			socialMediaDg.SetActive(false);
 			showMainMenuButton();
 			AdsManager.Instance.showBanner();
 		}

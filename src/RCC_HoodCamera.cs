@@ -17,10 +17,8 @@ public class RCC_HoodCamera : MonoBehaviour {
 
 	IEnumerator FixShakeDelayed (){
 
-		// yield return null only waits one frame and does not exit, so a missing Rigidbody still
-		// throws below.
 		if (!GetComponent<Rigidbody>())
-			yield return null;
+			yield break;
 
 		// Each change waits for a physics step, so the interpolation reset takes effect between
 		// two FixedUpdates.

@@ -32,9 +32,9 @@ public class flyingCarBullet : MonoBehaviour {
                 }
                 hit = true;
             }
-            // On level 7 each hit takes 20 from the shared health, so 100 falls through 80, 60, 40
-            // and 20 to 0 in five hits. The tag is checked only once health is spent.
-            if(MenuController.levelNo == 7)
+            // On level 7 each hit on the monster takes 20 from the shared health, so 100 falls
+            // through 80, 60, 40 and 20 to 0 in five hits.
+            if(MenuController.levelNo == 7 && other.gameObject.tag == "opponentCollider")
             {
                 if (monsterHealth.health > 0)
                 {

@@ -8,7 +8,7 @@ public class leveCompleteTrigger : MonoBehaviour {
 	void Start () 
     {
        
-        ac = new AeroplaneController();
+        ac = GetComponent<AeroplaneController>();
       
     }
 	

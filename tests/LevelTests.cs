@@ -168,6 +168,8 @@ public class LevelTests : Play
         Level(7);
         Do("wait 16.1");
         Assert.Equal(100, monsterHealth.health);
+        Do("click fire", "touch Bullet(Clone) ground");
+        Assert.Equal(100, monsterHealth.health);
         for (int i = 1; i <= 5; i++) Do("click fire", "touch Bullet(Clone) monsterBody");
         Assert.Equal(0, monsterHealth.health);
         Assert.True(Shown("monster"));
@@ -254,9 +256,11 @@ public class LevelTests : Play
         Assert.Equal(90, plane.maxSpeed);
         Assert.True(Shown("boostFlame"));
         Do("wait 20");
-        Assert.Equal(40, plane.maxSpeed);
+        Assert.Equal(50, plane.maxSpeed);
         Assert.False(Shown("boostFlame"));
         Do("click joystickSide");
         Assert.Equal("Left Controls", Text("controlLabel"));
+        Do("axis Vertical 0", "axis Horizontal 0", "wait 0.1");
+        Assert.Equal(0, Find("Player").transform.eulerAngles.x, 0.1);
     }
 }

@@ -152,6 +152,12 @@ public class MenuTests : Play
         Do("click getCoins");
         Assert.True(Shown("socialMedia"));
         Assert.False(Shown("play"));
+        Do("click close");
+        Assert.False(Shown("socialMedia"));
+        Do("click getCoins", "key Escape");
+        Assert.False(Shown("socialMedia"));
+        Assert.False(Shown("quitDialog"));
+        Assert.True(Shown("play"));
     }
 
     [Fact]

@@ -111,6 +111,8 @@ namespace EVP
 
             if (leftControls)
             {
+                inputX = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Horizontal");
+                inputY = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetAxis("Vertical");
             }
             else
             {
@@ -192,8 +194,8 @@ namespace EVP
             if (col.gameObject.CompareTag("speedUp") && OneTime == false)
             {
                 OneTime = true;
-                // Boost adds 40 for 20 seconds and OneTime blocks stacking. SlowSha then sets
-                // maxSpeed to 40 whatever it was before.
+                // Boost adds 40 for 20 seconds and OneTime blocks stacking. SlowSha then takes the
+                // 40 off again.
                 maxSpeed = maxSpeed + 40;
                 Invoke("SlowSha", 20);
                 // Needs at least one child, which is shown only during a boost.
@@ -206,7 +208,7 @@ namespace EVP
         void SlowSha()
         {
             OneTime = false;
-            maxSpeed = 40;
+            maxSpeed = maxSpeed - 40;
             gameObject.transform.GetChild(0).gameObject.SetActive(false);
         }
 

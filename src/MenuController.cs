@@ -2,15 +2,11 @@ using UnityEngine;
 using System;
 
 using System.Collections;
-using UnityEngine;
-using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using System.Collections;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
 
 
 
@@ -121,7 +117,7 @@ public class MenuController : MonoBehaviour {
 		else {
 			menuButtons ("tilt");
 		}
-		print (PlayerPrefs.GetString ("controls").ToString ()+string.Empty);
+		print (PlayerPrefs.GetString ("controls"));
 		print (PlayerPrefs.GetInt ("levelComplete",1));
 		// With levelComplete = 3 this hides lock overlays 0, 1 and 2. levelLockButtons needs that
 		// many entries.
@@ -367,7 +363,7 @@ public class MenuController : MonoBehaviour {
 	}
 	public void selectScene(){
 		loadingImage.SetActive(true);
-		AdsManager.Instance.levelfailed ();;
+		AdsManager.Instance.levelfailed ();
 			
 		
 		

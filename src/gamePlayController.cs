@@ -170,7 +170,7 @@ using UnityStandardAssets.Vehicles.Aeroplane;
 		t = TimeSpan.FromSeconds (timer);
 		
 		// Only minutes and seconds are shown, so 121 seconds displays as "02:01".
-		timeString = string.Empty + string.Format ("{1:D2}:{2:D2}",t.Hours,t.Minutes,t.Seconds,t.Milliseconds);
+		timeString = string.Format ("{1:D2}:{2:D2}",t.Hours,t.Minutes,t.Seconds,t.Milliseconds);
 		timerText.text = timeString;
 	}
 	IEnumerator enableLevel4(){

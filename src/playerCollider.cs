@@ -58,7 +58,7 @@ public class playerCollider : MonoBehaviour {
         arrow.SetActive(true);
         // Cleared before the agent is destroyed so Update no longer calls SetDestination on it.
         isbrake = false;
-        (agent).GetComponent<Animation>().Stop();
+        agent.GetComponent<Animation>().Stop();
 
         mainCam.enabled = true;
         secondaryCam.enabled = false;

@@ -194,10 +194,10 @@ namespace EVP
             if (col.gameObject.CompareTag("speedUp") && OneTime == false)
             {
                 OneTime = true;
-                // Boost adds 40 for 20 seconds and OneTime blocks stacking. SlowSha then takes the
+                // Boost adds 40 for 20 seconds and OneTime blocks stacking. EndBoost then takes the
                 // 40 off again.
                 maxSpeed = maxSpeed + 40;
-                Invoke("SlowSha", 20);
+                Invoke("EndBoost", 20);
                 // Needs at least one child, which is shown only during a boost.
                 gameObject.transform.GetChild(0).gameObject.SetActive(true);
                 Destroy(col.gameObject);
@@ -205,7 +205,7 @@ namespace EVP
 
         }
 
-        void SlowSha()
+        void EndBoost()
         {
             OneTime = false;
             maxSpeed = maxSpeed - 40;
